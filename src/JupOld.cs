@@ -73,6 +73,7 @@ public class JupOld : MonoBehaviour
             Eplotjup = new float[stepamount];
             Eplotmars = new float[stepamount];
             xvalues = new float[stepamount];
+            KinEnergy.Clear();
             orbitrk4();
         }
     }
@@ -260,11 +261,11 @@ public class JupOld : MonoBehaviour
     {//originally made for testing, then used for showing graph that you want depending on what key is clicked
         if(Input.GetKeyDown("space"))
         {
-            PlotScript.GetComponent<Window_Graph3>().squareGraph(xvalues, Eplotjup,0,"Jupiter Energy", Color.black);
+            PlotScript.GetComponent<Window_Graph2>().squareGraph(xvalues, Eplotjup,0,"Jupiter Energy", Color.black);
         }
         if (Input.GetKeyDown("a"))//called by clicking "a"
         {
-            PlotScript.GetComponent<Window_Graph3>().squareGraph(xvalues, Eplotmars,0,"Mars Energy", Color.black);
+            PlotScript.GetComponent<Window_Graph2>().squareGraph(xvalues, Eplotmars,0,"Mars Energy", Color.black);
 
         }
         if (Input.GetKeyDown(KeyCode.RightShift))

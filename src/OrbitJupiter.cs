@@ -188,7 +188,7 @@ public class OrbitJupiter : MonoBehaviour
             float[] slope1Array, slope2Array, slope3Array, slope4Array;
             float[] tempState = new float[4];
 
-            slope1Array = rk4Eval2ndmars(state);
+            slope1Array = rk4Eval2ndjup(state);
             for (int i = 0; i < state.Length; i++)
             {
                 slope1Array[i] = slope1Array[i] * tau;
@@ -198,7 +198,7 @@ public class OrbitJupiter : MonoBehaviour
                 tempState[i] = state[i] + slope1Array[i] / 2;
             }
 
-            slope2Array = rk4Eval2ndmars(tempState);
+            slope2Array = rk4Eval2ndjup(tempState);
             for (int i = 0; i < state.Length; i++)
             {
                 slope2Array[i] = slope2Array[i] * tau;
@@ -208,7 +208,7 @@ public class OrbitJupiter : MonoBehaviour
                 tempState[i] = state[i] + slope2Array[i] / 2;
             }
 
-            slope3Array = rk4Eval2ndmars(tempState);
+            slope3Array = rk4Eval2ndjup(tempState);
             for (int i = 0; i < state.Length; i++)
             {
                 slope3Array[i] = slope3Array[i] * tau;
@@ -218,7 +218,7 @@ public class OrbitJupiter : MonoBehaviour
                 tempState[i] = state[i] + (slope3Array[i]);
             }
 
-            slope4Array = rk4Eval2ndmars(tempState);
+            slope4Array = rk4Eval2ndjup(tempState);
             for (int i = 0; i < state.Length; i++)
             {
                 slope4Array[i] = slope4Array[i] * tau;
