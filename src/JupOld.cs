@@ -93,8 +93,8 @@ public class JupOld : MonoBehaviour
         RMJ = new Vector2(state3[0] - state[0], state3[1] - state[1]);
         Vector2 pos0 = new Vector2(state[0], state[1]);
         Vector2 vel0 = new Vector2(state[2], state[3]);
-        Eplotmars[0] = 3.2f * Mathf.Pow(10, -7) * ((Mathf.Pow(vel0.magnitude, 2) / 2) - (GM / pos0.magnitude) + (GmJ / RMJ.magnitude));
-        KinEnergy.Add(3.2f * Mathf.Pow(10, -7) * Mathf.Pow(vel0.magnitude, 2));
+        Eplotmars[0] = 3.2f * Mathf.Pow(10, -7) * ((Mathf.Pow(vel0.magnitude, 2) / 2) - (GM / pos0.magnitude) - (GmJ / RMJ.magnitude));
+        KinEnergy.Add(3.2f * Mathf.Pow(10, -7) * Mathf.Pow(vel0.magnitude, 2) / 2);
         Vector2 posJ0 = new Vector2(state3[0], state3[1]);
         Vector2 velJ0 = new Vector2(state3[2], state3[3]);
         Eplotjup[0] = 9.8f * Mathf.Pow(10, -4) * scaleF * ((Mathf.Pow(velJ0.magnitude, 2) / 2) - (GM / posJ0.magnitude) - (GmM / RMJ.magnitude));
@@ -162,8 +162,8 @@ public class JupOld : MonoBehaviour
                 Vector2 x = new Vector2(state2[0], state2[1]);
                 Vector2 y = new Vector2(state2[2], state2[3]);
                 RMJ = new Vector2(state3[0] - state[0], state3[1] - state[1]);
-                Eplotmars[m] = 3.2f * Mathf.Pow(10, -7) * ((Mathf.Pow(y.magnitude, 2) / 2) - (GM / x.magnitude) + (GmJ / RMJ.magnitude));
-                KinEnergy.Add(3.2f * Mathf.Pow(10, -7) * Mathf.Pow(y.magnitude, 2));
+                Eplotmars[m] = 3.2f * Mathf.Pow(10, -7) * ((Mathf.Pow(y.magnitude, 2) / 2) - (GM / x.magnitude) - (GmJ / RMJ.magnitude));
+                KinEnergy.Add(3.2f * Mathf.Pow(10, -7) * Mathf.Pow(y.magnitude, 2) / 2);
                 //now we can calculate our array for energy later to be pushed into graph script
                 state4 = rk4evalj(state3);
                 rplotjup[m].x = state4[0]; rplotjup[m].y = state4[1];
@@ -173,12 +173,12 @@ public class JupOld : MonoBehaviour
                 RMJ = new Vector2(state3[0] - state[0], state3[1] - state[1]);
                 Eplotjup[m] = 9.8f * Mathf.Pow(10, -4) * scaleF* ((Mathf.Pow(y2.magnitude, 2) / 2) - (GM / x2.magnitude) - (GmM/ RMJ.magnitude));
                 xvalues[m] = m * tau;
-                if ((rplotmars[m].x + 0.001f >= rplotmars[0].x && rplotmars[m].x + 0.001f >= rplotmars[0].x) && (rplotmars[m].x - 0.001f <= rplotmars[0].x && rplotmars[m].x - 0.001f <= rplotmars[0].x) && period < 3)
+                if ((rplotmars[m].x + 0.001f >= rplotmars[0].x && rplotmars[m].y + 0.001f >= rplotmars[0].y) && (rplotmars[m].x - 0.001f <= rplotmars[0].x && rplotmars[m].y - 0.001f <= rplotmars[0].y) && period < 3)
                 {
                     MarsOrbitTime = m * tau;
                     period +=1;
                 }
-                if ((rplotjup[m].x + 0.001f >= rplotjup[0].x && rplotjup[m].x + 0.001f >= rplotjup[0].x) && (rplotjup[m].x - 0.001f <= rplotjup[0].x && rplotjup[m].x - 0.001f <= rplotjup[0].x) && period2 < 5)
+                if ((rplotjup[m].x + 0.001f >= rplotjup[0].x && rplotjup[m].y + 0.001f >= rplotjup[0].y) && (rplotjup[m].x - 0.001f <= rplotjup[0].x && rplotjup[m].y - 0.001f <= rplotjup[0].y) && period2 < 5)
                 {
                     JupOrbitTime = m * tau;
                     period2+=1;

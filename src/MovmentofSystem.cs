@@ -42,6 +42,7 @@ public class MovmentofSystem : MonoBehaviour
     public void StartSim()
     {
         count = 0;
+        countJup = 0;
         curve = transform.Find("Mars").GetComponent<RectTransform>();
         Jupiter = GameObject.Find("Jupiter");
         Mars = GameObject.Find("Mars");
@@ -89,7 +90,7 @@ public class MovmentofSystem : MonoBehaviour
             Energylevel.text = caller.EnergyMars(count).ToString();
             pause = true;
             count-=2;
-            countJup=count-2;
+            countJup=count;
             Orbit();
             
         }
@@ -97,7 +98,7 @@ public class MovmentofSystem : MonoBehaviour
             Energylevel.text = caller.EnergyMars(count).ToString();
             pause = true;
             count+=1;
-            countJup=count+1;
+            countJup=count;
             Orbit();
         }
         //this resets the oribits to the initial orbits

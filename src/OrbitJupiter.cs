@@ -160,17 +160,17 @@ public class OrbitJupiter : MonoBehaviour
                 Vector2 jup1 = new Vector2(state3[2], state3[3]);
 
                 RMJ = new Vector2(state3[0] - state[0], state3[1] - state[1]);
-                Eplotjup[i] = (Mathf.Pow(jup1.magnitude, 2) / 2) - (GM / jy.magnitude) + (GmM / RMJ.magnitude);
+                Eplotjup[i] = (Mathf.Pow(jup1.magnitude, 2) / 2) - (GM / jy.magnitude) - (GmM / RMJ.magnitude);
 
 
                 xvalues[i] = i * tau;
 
-                if (rplotmars[i].x + .001f >= rplotmars[0].x && rplotmars[i].x + .001f >= rplotmars[0].x && rplotmars[i].x - .001f <= rplotmars[0].x && rplotmars[i].x - .001f <= rplotmars[0].x && u < 3)
+                if (rplotmars[i].x + .001f >= rplotmars[0].x && rplotmars[i].y + .001f >= rplotmars[0].y && rplotmars[i].x - .001f <= rplotmars[0].x && rplotmars[i].y - .001f <= rplotmars[0].y && u < 3)
                 {
                     MarsOrbitTime = i * tau;
                     u++;
                 }
-                if (rplotjup[i].x + .001f >= rplotjup[0].x && rplotjup[i].x + .001f >= rplotjup[0].x && rplotjup[i].x - .001f <= rplotjup[0].x && rplotjup[i].x - .001f <= rplotjup[0].x && o < 5)
+                if (rplotjup[i].x + .001f >= rplotjup[0].x && rplotjup[i].y + .001f >= rplotjup[0].y && rplotjup[i].x - .001f <= rplotjup[0].x && rplotjup[i].y - .001f <= rplotjup[0].y && o < 5)
                 {
                     JupOrbitTime = i * tau;
                     o++;
@@ -236,7 +236,7 @@ public class OrbitJupiter : MonoBehaviour
         //Plotting the energy vs time
 
 
-        Eplotjup[0] = (Mathf.Pow(jup1.magnitude, 2) / 2) - (GM / jy.magnitude) + (GmM / RMJ.magnitude);
+        Eplotjup[0] = (Mathf.Pow(jup1.magnitude, 2) / 2) - (GM / jy.magnitude) - (GmM / RMJ.magnitude);
 
         xvalues[0] = 0;
         rplotmars[0].x = state[0];
@@ -273,7 +273,7 @@ public class OrbitJupiter : MonoBehaviour
 
         float ymag = y.magnitude;
         //  a = -(GM * r) / (r ^ 3)
-        accel = -(GM * y) / (Mathf.Pow(ymag, 3)) - (GmJ*RMJ)/(Mathf.Pow(RMJ.magnitude,3));
+        accel = -(GM * y) / (Mathf.Pow(ymag, 3)) + (GmJ*RMJ)/(Mathf.Pow(RMJ.magnitude,3));
         //this is calulating the acceleration, acceleration is the derivative of velocity
 
 

@@ -109,6 +109,8 @@ public class JobTests
         Assert.Equal(new Vector2(1.5f, 0), script.callMars()[0]);
         Assert.Equal(4 * 0.01 * 5.082, script.callMars()[4].y, 1e-3);//5 steps of 0.01 under GM = 0.01
         Assert.Equal(4 * 0.01 * 2.75, script.callJup()[4].y, 1e-3);
+        Assert.Equal(0, script.MarsOrbitTime);//no revolution in 5 steps
+        Assert.Equal(0, script.JupOrbitTime);
         Assert.Equal("Jupiter Energy", Scene.Text("graphTitle"));
         Assert.Equal(300, Scene.Dots().Count);
         Assert.False(GameObject.Find("Window Graph").activeSelf);

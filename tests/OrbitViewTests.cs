@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -22,6 +23,11 @@ public class OrbitViewTests
         Assert.Equal(5.2f, Jup().callJup()[9].magnitude, 2);
         for (int m = 1; m < 10; m++)
             Assert.Equal(Jup().Eplotmars[0], Jup().EnergyMars(m), 1e-8);//energy kept by RK4
+        for (int m = 0; m < 10; m++)
+        {//E = m v^2/2 - GM m/r - GmJ m/|RMJ|, with Jupiter where it was when Mars moved
+            Vector2 mars = Jup().callMars()[m], jup = Jup().callJup()[Math.Max(m - 1, 0)];
+            Assert.Equal(Jup().KineticEnergyMars(m) - 3.2e-7 * 4 * Math.PI * Math.PI * (1 / mars.magnitude + 9.8e-4 / (jup - mars).magnitude), Jup().EnergyMars(m), 1e-11);
+        }
         Assert.True(Jup().Eplotmars[0] < 0 && Jup().Eplotjup[0] < 0);
         Assert.False(GameObject.Find("Window Graph").activeSelf);
     }
@@ -80,9 +86,26 @@ public class OrbitViewTests
     [Fact]
     public void MovmentofSystemStepsWithTheArrows()
     {
+        Scene.Run("RightArrow", "JupOld", "MovmentofSystem");
+        Assert.Equal(Jup().callMars()[1] * 40, Position("Mars"));
+        Assert.Equal(Jup().callJup()[1] * 40, Position("Jupiter"));
+
         Scene.Run("RightArrow\nRightArrow\nLeftArrow", "JupOld", "MovmentofSystem");
         Assert.Equal(Jup().callMars()[2] * 40, Position("Mars"));
+        Assert.Equal(Jup().callJup()[2] * 40, Position("Jupiter"));
         Assert.Equal(3, Cubes());
+
+        Scene.Run("RightArrow\nStartSim\n\n", "JupOld", "MovmentofSystem");
+        Assert.Equal(Jup().callMars()[0] * 40, Position("Mars"));//started again, both from the start
+        Assert.Equal(Jup().callJup()[0] * 40, Position("Jupiter"));
+    }
+
+    [Fact]
+    public void OrbitTimesWaitForARevolution()
+    {
+        Scene.Run("tauEdit=0.01 stepEdit=20 scaleEdit=1\nsetTau setSteps setScale runsim", "JupOld");
+        Assert.Equal(0, Jup().MarsOrbitTime);//x barely moves in the first steps, y does
+        Assert.Equal(0, Jup().JupOrbitTime);
     }
 
     [Fact]
