@@ -107,42 +107,42 @@ public class JupOld : MonoBehaviour
         {//for loop used to multiply k matrix by tau step
          //as I could only apply this for the state2 instance I made this method with no purpose but to return
          //k1,k2,k3,k4 with values
-            float[] k65 = rk4Eval2ndmars(state);
+            float[] k1 = rk4Eval2ndmars(state);
             for (int m = 0; m < state.Length; m++)//for loop used to multiply k matrix by tau step
             {
-                k65[m] = k65[m] * tau;
+                k1[m] = k1[m] * tau;
             }
             float[] xyz = new float[4];
             for (int m = 0; m < state.Length; m++)//then new x,y,vx,vy are defined to be used to evaluate k2
             {
-                xyz[m] = state[m] + k65[m] / 2;
+                xyz[m] = state[m] + k1[m] / 2;
             }
-            float[] k64 = rk4Eval2ndmars(xyz);//function here is needed to evaluate k2
+            float[] k2 = rk4Eval2ndmars(xyz);//function here is needed to evaluate k2
             for (int m = 0; m < state.Length; m++)//for loop used to multiply k matrix by tau step
             {
-                k64[m] = k64[m] * tau;
+                k2[m] = k2[m] * tau;
             }
             for (int m = 0; m < state.Length; m++)//then new x,y,vx,vy are defined to be used to evaluate k3
             {
-                xyz[m] = state[m] + k64[m] / 2;
+                xyz[m] = state[m] + k2[m] / 2;
             }
-            float[] k63 = rk4Eval2ndmars(xyz);//function here is needed to evaluate k3
+            float[] k3 = rk4Eval2ndmars(xyz);//function here is needed to evaluate k3
             for (int m = 0; m < state.Length; m++)//for loop used to multiply k matrix by tau step
             {
-                k63[m] = k63[m] * tau;
+                k3[m] = k3[m] * tau;
             }
             for (int m = 0; m < state.Length; m++)//then new x,y,vx,vy are defined to be used to evaluate k4
             {
-                xyz[m] = state[m] + k63[m];
+                xyz[m] = state[m] + k3[m];
             }
-            float[] k62 = rk4Eval2ndmars(xyz);//function here is needed to evaluate k4
+            float[] k4 = rk4Eval2ndmars(xyz);//function here is needed to evaluate k4
             for (int m = 0; m < state.Length; m++)//for loop used to multiply k matrix by tau step
             {
-                k62[m] = k62[m] * tau;
+                k4[m] = k4[m] * tau;
             }
             for (int m = 0; m < state.Length; m++)//new x,y,vx,vy determined by the main rk4 method
             {//using the k's just determined and the old x,y,vx,vy
-                xyz[m] = state[m] + (k65[m] + k62[m] + 2 * (k64[m] + k63[m])) / 6;
+                xyz[m] = state[m] + (k1[m] + k4[m] + 2 * (k2[m] + k3[m])) / 6;
             }
             return xyz;
         }
@@ -159,19 +159,19 @@ public class JupOld : MonoBehaviour
                 state2 = rk4evalm(state);
                 rplotmars[m].x = state2[0]; rplotmars[m].y = state2[1]; //primary way to push vectors into arrays so they can be plotted in Window_Graph3.cs
                 state = state2;
-                Vector2 x = new Vector2(state2[0], state2[1]);
-                Vector2 y = new Vector2(state2[2], state2[3]);
+                Vector2 pos = new Vector2(state2[0], state2[1]);
+                Vector2 vel = new Vector2(state2[2], state2[3]);
                 RMJ = new Vector2(state3[0] - state[0], state3[1] - state[1]);
-                Eplotmars[m] = 3.2f * Mathf.Pow(10, -7) * ((Mathf.Pow(y.magnitude, 2) / 2) - (GM / x.magnitude) - (GmJ / RMJ.magnitude));
-                KinEnergy.Add(3.2f * Mathf.Pow(10, -7) * Mathf.Pow(y.magnitude, 2) / 2);
+                Eplotmars[m] = 3.2f * Mathf.Pow(10, -7) * ((Mathf.Pow(vel.magnitude, 2) / 2) - (GM / pos.magnitude) - (GmJ / RMJ.magnitude));
+                KinEnergy.Add(3.2f * Mathf.Pow(10, -7) * Mathf.Pow(vel.magnitude, 2) / 2);
                 //now we can calculate our array for energy later to be pushed into graph script
                 state4 = rk4evalj(state3);
                 rplotjup[m].x = state4[0]; rplotjup[m].y = state4[1];
                 state3 = state4;
-                Vector2 x2 = new Vector2(state3[0], state3[1]);
-                Vector2 y2 = new Vector2(state3[2], state3[3]);
+                Vector2 posJ = new Vector2(state3[0], state3[1]);
+                Vector2 velJ = new Vector2(state3[2], state3[3]);
                 RMJ = new Vector2(state3[0] - state[0], state3[1] - state[1]);
-                Eplotjup[m] = 9.8f * Mathf.Pow(10, -4) * scaleF* ((Mathf.Pow(y2.magnitude, 2) / 2) - (GM / x2.magnitude) - (GmM/ RMJ.magnitude));
+                Eplotjup[m] = 9.8f * Mathf.Pow(10, -4) * scaleF* ((Mathf.Pow(velJ.magnitude, 2) / 2) - (GM / posJ.magnitude) - (GmM/ RMJ.magnitude));
                 xvalues[m] = m * tau;
                 if ((rplotmars[m].x + 0.001f >= rplotmars[0].x && rplotmars[m].y + 0.001f >= rplotmars[0].y) && (rplotmars[m].x - 0.001f <= rplotmars[0].x && rplotmars[m].y - 0.001f <= rplotmars[0].y) && period < 3)
                 {
@@ -190,44 +190,44 @@ public class JupOld : MonoBehaviour
         {//for loop used to multiply k matrix by tau step
          //as I could only apply this for the state2 instance I made this method with no purpose but to return
          //k1,k2,k3,k4 with values
-            float[] k65 = new float[4];
-            float[] k604 = rk4Eval2ndjup(state);
+            float[] xyz = new float[4];
+            float[] k1 = rk4Eval2ndjup(state);
             for (int m = 0; m < state.Length; m++)//for loop used to multiply k matrix by tau step
             {
-                k604[m] = k604[m] * tau;
+                k1[m] = k1[m] * tau;
             }
             for (int m = 0; m < state.Length; m++)//then new x,y,vx,vy are defined to be used to evaluate k2
             {
-                k65[m] = state[m] + k604[m] / 2;
+                xyz[m] = state[m] + k1[m] / 2;
             }
-            float[] k64 = rk4Eval2ndjup(k65);//function here is needed to evaluate k2
+            float[] k2 = rk4Eval2ndjup(xyz);//function here is needed to evaluate k2
             for (int m = 0; m < state.Length; m++)//for loop used to multiply k matrix by tau step
             {
-                k64[m] = k64[m] * tau;
+                k2[m] = k2[m] * tau;
             }
             for (int m = 0; m < state.Length; m++)//then new x,y,vx,vy are defined to be used to evaluate k3
             {
-                k65[m] = state[m] + k64[m] / 2;
+                xyz[m] = state[m] + k2[m] / 2;
             }
-            float[] k63 = rk4Eval2ndjup(k65);//function here is needed to evaluate k3
+            float[] k3 = rk4Eval2ndjup(xyz);//function here is needed to evaluate k3
             for (int m = 0; m < state.Length; m++)//for loop used to multiply k matrix by tau step
             {
-                k63[m] = k63[m] * tau;
+                k3[m] = k3[m] * tau;
             }
             for (int m = 0; m < state.Length; m++)//then new x,y,vx,vy are defined to be used to evaluate k4
             {
-                k65[m] = state[m] + k63[m];
+                xyz[m] = state[m] + k3[m];
             }
-            float[] k62 = rk4Eval2ndjup(k65);//function here is needed to evaluate k4
+            float[] k4 = rk4Eval2ndjup(xyz);//function here is needed to evaluate k4
             for (int m = 0; m < state.Length; m++)//for loop used to multiply k matrix by tau step
             {
-                k62[m] = k62[m] * tau;
+                k4[m] = k4[m] * tau;
             }
             for (int m = 0; m < state.Length; m++)//new x,y,vx,vy determined by the main rk4 method
             {//using the k's just determined and the old x,y,vx,vy
-                k65[m] = state[m] + (k604[m] + k62[m] + 2 * (k64[m] + k63[m])) / 6;
+                xyz[m] = state[m] + (k1[m] + k4[m] + 2 * (k2[m] + k3[m])) / 6;
             }
-            return k65;
+            return xyz;
         }
         Planets(); 
     }
