@@ -108,7 +108,7 @@ public class OrbitalProblem : MonoBehaviour
 
         for (int i = 1; i < stepamount; i++)
         {
-            state2 = p(state,tauGen);
+            state2 = rk4Step(state,tauGen);
             
             //state[0] = x, state[1] = y
 
@@ -151,7 +151,7 @@ public class OrbitalProblem : MonoBehaviour
         accelReturn[3] = accel.y;
         return accelReturn;
     }
-    private float[] p(float[] state, float tau)
+    private float[] rk4Step(float[] state, float tau)
     {
         k1 = rk4Eval2nd(state);
         for(int k = 0; k < state.Length; k++){
@@ -187,9 +187,9 @@ public class OrbitalProblem : MonoBehaviour
         return state2;
     }
 
-    private float[] q(float[] rk4xy){
+    private float[] rk4Adapt(float[] rk4xy){
         float[] xySol = rk4xy;
-        float angH,minT,maxT,tauN,tauOld;
+        float safety,maxFactor,maxT,tauN,tauOld;
         float[] xy3 = new float[4];
         float[] xy4 = new float[4];
         float[] y2 = new float[4];
@@ -197,8 +197,8 @@ public class OrbitalProblem : MonoBehaviour
 
         float err = 0.0f, errNorm, tau1;
 
-        angH = 0.9f;
-        minT = 4;
+        safety = 0.9f;
+        maxFactor = 4;
         maxT = tauGen;
 
         adaptErr = Mathf.Pow(10,-3);
@@ -208,16 +208,16 @@ public class OrbitalProblem : MonoBehaviour
 
         for (int i = 0, j = 100; i < j; i++){
             tau1 = tauGen*0.5f;
-            y2 = p(xySol,tau1);
+            y2 = rk4Step(xySol,tau1);
             tau1 = tauGen*0.5f;
-            xy4 = p(y2,tau1);
+            xy4 = rk4Step(y2,tau1);
 
             x2 = xy4[0];
             v2 = xy4[1];
             x3 = xy4[2];
             v3 = xy4[3];
 
-            xy3 = p(xySol,maxT);
+            xy3 = rk4Step(xySol,maxT);
             xy4 = new float[]{x2,v2,x3,v3};
 
             for(int k = 0; k < xy4.Length; k++){
@@ -233,15 +233,15 @@ public class OrbitalProblem : MonoBehaviour
             tauN = tauGen*Mathf.Pow(err,0.2f);
             tauOld = tauGen;
 
-            if(angH*tauN > tauOld*minT)
+            if(safety*tauN > tauOld*maxFactor)
             {
-                tauGen = tauOld*minT;
+                tauGen = tauOld*maxFactor;
             }
-            if(angH*tauN < tauOld/minT){
-                tauGen = tauOld/minT;
+            if(safety*tauN < tauOld/maxFactor){
+                tauGen = tauOld/maxFactor;
             }
             else{
-                tauGen = angH*tauN;
+                tauGen = safety*tauN;
                 print(errNorm);
                 print("here");
             }
