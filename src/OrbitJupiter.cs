@@ -77,21 +77,21 @@ public class OrbitJupiter : MonoBehaviour
         //in this case, state holds the position and the velocity
         {
 
-            float[] slopeValue, slope2Array, slope3Array, slope4Value;
+            float[] slope1Array, slope2Array, slope3Array, slope4Array;
             float[] nextState = new float[4];
 
-            slopeValue = rk4Eval2ndmars(state); //I want to evaluate the derivatives of the state values using the State values 
+            slope1Array = rk4Eval2ndmars(state); //I want to evaluate the derivatives of the state values using the State values 
 
 
 
             for (int i = 0; i < state.Length; i++)
             {
-                slopeValue[i] = slopeValue[i] * tau; //multiply each of the slopes with the dt/timestep
+                slope1Array[i] = slope1Array[i] * tau; //multiply each of the slopes with the dt/timestep
             }
 
             for (int i = 0; i < state.Length; i++)
             {
-                nextState[i] = state[i] + slopeValue[i] / 2; //make a midpoint
+                nextState[i] = state[i] + slope1Array[i] / 2; //make a midpoint
             }
 
             slope2Array = rk4Eval2ndmars(nextState); //finind the derivative of the next state
@@ -116,15 +116,15 @@ public class OrbitJupiter : MonoBehaviour
                 nextState[i] = state[i] + (slope3Array[i]); // finding the rest of the next state using both midpoints to create a sense of a "half way point"
             }
 
-            slope4Value = rk4Eval2ndmars(nextState);
+            slope4Array = rk4Eval2ndmars(nextState);
             for (int i = 0; i < state.Length; i++)
             {
-                slope4Value[i] = slope4Value[i] * tau;
+                slope4Array[i] = slope4Array[i] * tau;
             }
 
             for (int i = 0; i < state.Length; i++)
             {
-                nextState[i] = state[i] + (slopeValue[i] + slope4Value[i] + 2.0f * (slope2Array[i] + slope3Array[i])) / 6.0f; //Use the weighted average of the parts of the state
+                nextState[i] = state[i] + (slope1Array[i] + slope4Array[i] + 2.0f * (slope2Array[i] + slope3Array[i])) / 6.0f; //Use the weighted average of the parts of the state
             }
 
             return nextState;
@@ -134,8 +134,8 @@ public class OrbitJupiter : MonoBehaviour
 
         void Planets() //we want to plot y, vx, vy
         {
-            int u = 0;
-            int o = 0;
+            int period = 0;
+            int period2 = 0;
             for (int i = 1; i < stepamount; i++)
             {
 
@@ -165,15 +165,15 @@ public class OrbitJupiter : MonoBehaviour
 
                 xvalues[i] = i * tau;
 
-                if (rplotmars[i].x + .001f >= rplotmars[0].x && rplotmars[i].y + .001f >= rplotmars[0].y && rplotmars[i].x - .001f <= rplotmars[0].x && rplotmars[i].y - .001f <= rplotmars[0].y && u < 3)
+                if (rplotmars[i].x + .001f >= rplotmars[0].x && rplotmars[i].y + .001f >= rplotmars[0].y && rplotmars[i].x - .001f <= rplotmars[0].x && rplotmars[i].y - .001f <= rplotmars[0].y && period < 3)
                 {
                     MarsOrbitTime = i * tau;
-                    u++;
+                    period++;
                 }
-                if (rplotjup[i].x + .001f >= rplotjup[0].x && rplotjup[i].y + .001f >= rplotjup[0].y && rplotjup[i].x - .001f <= rplotjup[0].x && rplotjup[i].y - .001f <= rplotjup[0].y && o < 5)
+                if (rplotjup[i].x + .001f >= rplotjup[0].x && rplotjup[i].y + .001f >= rplotjup[0].y && rplotjup[i].x - .001f <= rplotjup[0].x && rplotjup[i].y - .001f <= rplotjup[0].y && period2 < 5)
                 {
                     JupOrbitTime = i * tau;
-                    o++;
+                    period2++;
                 }
 
             }
