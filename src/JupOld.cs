@@ -38,9 +38,9 @@ public class JupOld : MonoBehaviour
     public float MarsOrbitTime;
     public float JupOrbitTime;
     Vector2 pert;
-    public UnityEngine.UI.InputField tauEdit;// inputfield
-    public UnityEngine.UI.InputField stepEdit;// inputfield
-    public UnityEngine.UI.InputField scaleEdit;// inputfield
+    public InputField tauEdit;// inputfield
+    public InputField stepEdit;// inputfield
+    public InputField scaleEdit;// inputfield
     private void Awake()
     {
         tau = 0.1f; stepamount = 10;

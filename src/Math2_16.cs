@@ -19,7 +19,7 @@ public class Math2_16 : MonoBehaviour
     private void Awake()
     {
         theta[0] = 0.17453292f;//10 degrees set in rad
-        App[0] = (float)Mathf.Sin(theta[0]);//we know that this value is set to this for the initial value therefore set to it 
+        App[0] = Mathf.Sin(theta[0]);//we know that this value is set to this for the initial value therefore set to it 
         omega[0] = 0;//constant at zero
         //when we choose a point on the start before 2nd loop
         EulerMethod();
@@ -32,7 +32,7 @@ public class Math2_16 : MonoBehaviour
         {
             theta[m] = theta[m - 1] + tau * omega[m - 1];//derivative function of radians
             omega[m] = omega[m - 1] - tau * App[m - 1];//function of sin (x, linear approx)
-            App[m] = (float)Mathf.Sin(theta[m]);//use the experimental angle to push into Euler
+            App[m] = Mathf.Sin(theta[m]);//use the experimental angle to push into Euler
                                                 //method and next itteration
         }
     }
@@ -49,7 +49,7 @@ public class Math2_16 : MonoBehaviour
         {//as the algorithm is used consequently then positions are updated and occur one earlier then accel
             thetav[m] = 2 * thetav[m - 1] - thetav[m - 2] + Mathf.Pow(tau, 2) * Appv[m - 1];
             //acceleration here uses sin(theta) method to assignment 3, used also in the previous graph
-            Appv[m] = - (float)Mathf.Sin(thetav[m]);
+            Appv[m] = - Mathf.Sin(thetav[m]);
         }
     }
     public void rk4method()
@@ -85,7 +85,7 @@ public class Math2_16 : MonoBehaviour
     public Vector2 rk4function(Vector2 ydot)
     {
         v = ydot.y;//v0 = y.y and y = y.x
-        a = -(float)Mathf.Pow(k, 2) * ydot.x;//k = 0.2, m = 1.
+        a = -Mathf.Pow(k, 2) * ydot.x;//k = 0.2, m = 1.
         return new Vector2(v, a);//custom vector 2 follows the same format as x,y vector2, used to avoid confusion
         //when you do not need to use x,y,z cords in a Vector2(2,1) instance
     }

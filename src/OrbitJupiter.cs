@@ -18,7 +18,7 @@ public class OrbitJupiter : MonoBehaviour
     private int stepamount;
     private float initV;
     private float initR;
-    public System.Collections.Generic.List<float> thetaplot;
+    public List<float> thetaplot;
     private Vector2 y,v,accel;
     private float scaleF = 1f;
     private GameObject PlotScript;

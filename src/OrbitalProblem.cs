@@ -8,8 +8,8 @@ public class OrbitalProblem : MonoBehaviour
     private int stepamount;
     private float initV, initR,tauGen;
     private Vector2 y,v,accel;
-    public System.Collections.Generic.List<float> rplot;
-    public System.Collections.Generic.List<float> thetaplot;
+    public List<float> rplot;
+    public List<float> thetaplot;
     private Vector2 pert;
     public float ymag;
     public float [] k1, k2, k3, k4;
