@@ -84,21 +84,18 @@ public class Fitting_tools : MonoBehaviour
     public void quadFit(List<double> x,List<double> y,List<double> sigma, int M)
     {
         double[,] matA = new double[x.Count, M];// list and variables to be made 
-        double xI = 0; double sigmaI = 0;
         double[] yForArray = new double[y.Count];
         for (int i = 0; i < x.Count; i++)
         {
             for (int j = 1; j <= M; j++)//N = x.Comut as the fitting is dependent on the matrix made by 
             //the number of data x and columns of M (number of parameters fit to e.g a linear fit to 2 columns 
             {
-                xI = x[i];
-                sigmaI = sigma[i];
-                matA[i, j - 1] = Mathf.Pow((float)xI, j - 1) / (float)sigmaI;
+                matA[i, j - 1] = Mathf.Pow((float)x[i], j - 1) / (float)sigma[i];
             }
         }
         for (int i2 = 0; i2 < y.Count; i2++)
         {
-            yForArray[i2] = (double)(y[i2]/sigma[i2]);
+            yForArray[i2] = y[i2] / sigma[i2];
         }
         var A = DenseMatrix.OfArray(matA);//defining the matrices we need to calculate and the final determinant
         var AT = A.Transpose();
@@ -125,11 +122,9 @@ public class Fitting_tools : MonoBehaviour
         }
         float[] yLine = new float[101];//line settings called and defined
         float[] xLine = new float[101];
-        float newx = 1f;
         for (int i = 0; i < 101; i++)//for loop used to estimate x higher to evaluate parabola of fit (looks smoother)
         {
-            newx = 1 + 0.05f * i;
-            xLine[i] = newx;
+            xLine[i] = 1 + 0.05f * i;
             for (int j = 0; j < M; j++)
             {
                 yLine[i] = (float)(yLine[i] + a[j] * Mathf.Pow(xLine[i], j));
