@@ -6,7 +6,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-public class JobTests
+public class ScriptTests
 {
     static float Radius(List<float> rplot, int i) => MathF.Sqrt(rplot[2 * i] * rplot[2 * i] + rplot[2 * i + 1] * rplot[2 * i + 1]);
 
